@@ -778,10 +778,10 @@ namespace ObveVik
             {
                 string _name = configureForm.GetName();
                 string _mode = configureForm.GetMode();
-                // Not awaited. The modal status popup below stays open until doCreateRAID hides
-                // it.
-                doCreateRAID(_name, _mode);
+                // Not awaited. The modal status popup stays open until doCreateRAID hides it; it
+                // starts first, as doCreateRAID may run to its end before it yields.
                 ShowStatusPopup(LocalizedString.Get("CONFIGURE_IN_PROCESS"));
+                doCreateRAID(_name, _mode);
             }
 
             try
