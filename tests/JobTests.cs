@@ -15,7 +15,7 @@ namespace ObveVik.Tests
     /// </summary>
     public class JobTests
     {
-        internal const string Device = "G-RAID STUDIO THUNDERBOLT";
+        private static readonly string Device = LocalizedString.Get("GRAID_STUDIO_THUNDERBOLT");
 
         // A RAID 1 set that has lost its member 2, and a spare disk.
         internal const string Degraded = "controller\ndisk 1 1 4000000000000\ndisk 3 3 4000000000000\nraid 0 1 1,2 Mirror\n";
