@@ -80,7 +80,11 @@ namespace ObveVik.Tests
             T value;
             while ((value = On(probe)) == null)
             {
-                Assert(DateTime.Now < until, "timed out; open: " + On(() => string.Join(", ", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name))) + "; devices: " + On(() => Menu("deviceMenu").Items.Count));
+                if (DateTime.Now > until)
+                {
+                    string open = On(() => string.Join(", ", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name)));
+                    throw new TimeoutException("timed out with these forms open: " + open);
+                }
                 Thread.Sleep(50);
             }
             return value;
@@ -116,7 +120,7 @@ namespace ObveVik.Tests
         public void Choose(string menu, string entry)
         {
             int index = Array.IndexOf(Entries(menu), entry);
-            Assert(index >= 0, entry + " is not in " + menu);
+            Require(index >= 0, entry + " is not in " + menu);
             Do(() => Menu(menu).SelectedIndex = index);
         }
 
@@ -170,7 +174,7 @@ namespace ObveVik.Tests
             return (string)typeof(Form1).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Form, args);
         }
 
-        private static void Assert(bool condition, string message)
+        private static void Require(bool condition, string message)
         {
             if (!condition)
             {
