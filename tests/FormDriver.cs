@@ -50,10 +50,13 @@ namespace ObveVik.Tests
         /// </summary>
         public FormDriver(string enclosure)
         {
-            File.WriteAllText(Enclosure, enclosure ?? "");
             if (enclosure == null)
             {
                 File.Delete(Enclosure);
+            }
+            else
+            {
+                File.WriteAllText(Enclosure, enclosure);
             }
             Environment.SetEnvironmentVariable("MARVELL_ENCLOSURE", Enclosure);
 
@@ -119,8 +122,9 @@ namespace ObveVik.Tests
         /// <summary>Chooses an entry of one of Form1's menus.</summary>
         public void Choose(string menu, string entry)
         {
-            int index = Array.IndexOf(Entries(menu), entry);
-            Require(index >= 0, entry + " is not in " + menu);
+            string[] entries = Entries(menu);
+            Xunit.Assert.Contains(entry, entries);
+            int index = Array.IndexOf(entries, entry);
             Do(() => Menu(menu).SelectedIndex = index);
         }
 
@@ -172,14 +176,6 @@ namespace ObveVik.Tests
         public string Call(string method, params object[] args)
         {
             return (string)typeof(Form1).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Form, args);
-        }
-
-        private static void Require(bool condition, string message)
-        {
-            if (!condition)
-            {
-                throw new TimeoutException(message);
-            }
         }
 
         /// <summary>Closes the window once no dialog is open, and fails on any error the UI thread met.</summary>
