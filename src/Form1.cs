@@ -16,7 +16,7 @@ namespace ObveVik
 {
     public partial class Form1 : Form
     {
-        List<Controller> controllers;
+        List<Controller> controllers = new List<Controller>();
         List<RAIDSet> raidSets;
         List<Disk> disks;
 
@@ -91,9 +91,6 @@ namespace ObveVik
 
         void StartConfigurator()
         {
-            raidSets = new List<RAIDSet>();
-            disks = new List<Disk>();
-
             if (configuring == false)
             {
                 try
@@ -111,10 +108,9 @@ namespace ObveVik
 
             if (initialized)
             {
-                // An empty controller list, or no arrays and no disks, forces a full re-initialize
-                // of the Api. The Api is finalized only when no controller is left. At this point
-                // raidSets and disks have just been replaced by empty lists, so the second
-                // condition is always true once initialized is set.
+                // An empty controller list, or no arrays and no disks in the last scan, forces a
+                // full re-initialize of the Api. The Api is finalized only when no controller is
+                // left.
                 if (controllers.Count == 0 || (raidSets.Count < 1 && disks.Count < 1))
                 {
                     initialized = false;
@@ -133,6 +129,9 @@ namespace ObveVik
                 }
             }
 
+            raidSets = new List<RAIDSet>();
+            disks = new List<Disk>();
+
             try
             {
                 if (!initialized)
@@ -149,15 +148,14 @@ namespace ObveVik
                     // own popup.
                     ShowStatusPopup(!initialized && !appStarted ? LocalizedString.Get("INITIALIZING") : LocalizedString.Get("SCANNING"));
                 }
+
+                // Not set when initialize threw, so the next rescan calls initialize again.
+                initialized = true;
             }
             catch (Exception ex)
             {
                 ShowError(ex.Message);
             }
-
-            // Set even when initialize threw, so the next rescan will not call initialize again
-            // unless the empty-device check above clears this flag.
-            initialized = true;
 
             // Not awaited. ScanControllers runs on the UI thread and finishes after its own delay,
             // so StartConfigurator returns before the menus are filled.
@@ -173,6 +171,9 @@ namespace ObveVik
             }
             catch (Exception ex)
             {
+                // The error stands in for the status popup that is waiting to show: shown over the
+                // message box, the popup would stay open for good, as only this scan closes it.
+                updated = true;
                 ShowError(ex.Message);
             }
 
@@ -562,10 +563,9 @@ namespace ObveVik
                     case "RAID_1":
                         int m = mode == "RAID_0" ? 0 : 1;
 
-                        // The name is passed to the native call as a UTF-8 byte pointer. The array
-                        // is pinned for the duration of the call, and no terminating zero byte is
-                        // appended here.
-                        byte[] bytes = Encoding.UTF8.GetBytes(name);
+                        // The name is passed to the native call as a zero-terminated UTF-8 byte
+                        // pointer. The array is pinned for the duration of the call.
+                        byte[] bytes = Encoding.UTF8.GetBytes(name + "\0");
 
                         unsafe
                         {
@@ -659,14 +659,13 @@ namespace ObveVik
                     RAIDSet raidSet = controller.raidSets[i];
 
                     // Codes 3, 4 and 11 show the error icon. The warning branch can only be
-                    // reached by code 1, since 4 and 11 are caught first. The last set in the list
-                    // wins, so a later OK set does not clear an earlier icon, but a later warning
-                    // set does replace an earlier error icon.
+                    // reached by code 1, since 4 and 11 are caught first. The worst set wins, so a
+                    // later OK or warning set does not clear an earlier icon.
                     if (raidSet.status == 3 || raidSet.status == 4 || raidSet.status == 11)
                     {
                         imgLoc = DEVICE_STATUS_IMAGE_ERROR;
                     }
-                    else if (raidSet.status == 1 || raidSet.status == 4 || raidSet.status == 11)
+                    else if (imgLoc != DEVICE_STATUS_IMAGE_ERROR && (raidSet.status == 1 || raidSet.status == 4 || raidSet.status == 11))
                     {
                         imgLoc = DEVICE_STATUS_IMAGE_WARN;
                     }
@@ -713,6 +712,14 @@ namespace ObveVik
 
         void onDeviceChanged(object sender, EventArrivedEventArgs e)
         {
+            // The watcher raises events off the UI thread, so the whole handler is marshalled
+            // onto the form: the polling timer and the controller list belong to the UI thread.
+            if (this.InvokeRequired)
+            {
+                this.BeginInvoke(new EventHandler<EventArrivedEventArgs>(onDeviceChanged), sender, e);
+                return;
+            }
+
             StopPollingStatus();
 
             // A null event argument clears the controller list, so the next StartConfigurator
@@ -722,8 +729,6 @@ namespace ObveVik
                 controllers.Clear();
             }
 
-            // The watcher raises events off the UI thread, so the rescan is marshalled onto the
-            // form.
             if (this.InvokeRequired)
             {
                 this.BeginInvoke(new DelDeviceChange(StartConfigurator), null);
@@ -909,8 +914,8 @@ namespace ObveVik
 
         /// <summary>
         /// The popup is modal, so this call blocks inside ShowDialog until HideStatusPopup closes
-        /// it. The one-millisecond delay lets a refresh that is already queued run first and set
-        /// updated.
+        /// it. Yielding first returns to the caller, whose work closes the popup, and lets a
+        /// refresh that is already queued run first and set updated.
         /// </summary>
         async Task ShowStatusPopup(string desc)
         {
@@ -918,17 +923,17 @@ namespace ObveVik
 
             updated = false;
 
-            statusPopup = new StatusPopup(desc);
+            StatusPopup popup = statusPopup = new StatusPopup(desc);
 
-            await Task.Delay(1);
+            await Task.Yield();
 
             if (!updated)
             {
-                statusPopup.ShowDialog(this);
+                popup.ShowDialog(this);
             }
 
-            statusPopup.Owner = null;
-            statusPopup.Dispose();
+            popup.Owner = null;
+            popup.Dispose();
         }
 
         void HideStatusPopup()

@@ -9,7 +9,8 @@ namespace ObveVik
     public partial class StatusPopup : Form
     {
         private Timer aTimer = new Timer();
-        private VisualStyleRenderer renderer = new VisualStyleRenderer(VisualStyleElement.Button.PushButton.Normal);
+        // Made only where visual styles are on; elsewhere its constructor throws.
+        private VisualStyleRenderer renderer = VisualStyleRenderer.IsSupported ? new VisualStyleRenderer(VisualStyleElement.Button.PushButton.Normal) : null;
         private string status;
         private int counter;
 
@@ -73,7 +74,7 @@ namespace ObveVik
         private void panel1_Paint(object sender, PaintEventArgs e)
         {
             //Draw Edges
-            renderer.DrawEdge(e.Graphics, this.panel1.ClientRectangle,
+            renderer?.DrawEdge(e.Graphics, this.panel1.ClientRectangle,
                               Edges.Left | Edges.Top | Edges.Right | Edges.Bottom,
                               EdgeStyle.Bump, EdgeEffects.Flat);
         }

@@ -4,7 +4,10 @@ using System.IO;
 using System.Linq;
 using System.Management;
 using System.Reflection;
+using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Forms;
+using System.Windows.Forms.VisualStyles;
 using Xunit;
 
 namespace ObveVik.Tests
@@ -53,6 +56,18 @@ namespace ObveVik.Tests
             using (var app = new FormDriver(Degraded + Degraded))
             {
                 Assert.Equal(new[] { Device + " (1)", Device + " (2)" }, app.Entries("deviceMenu"));
+            }
+            // The API fails between initialize and the first scan: its error shows, then no device.
+            FieldInfo initialized = typeof(Marvell.Api).GetField("initialized", BindingFlags.NonPublic | BindingFlags.Static);
+            Task<FormDriver> starting = Task.Run(() => new FormDriver(Degraded));
+            Assert.True(SpinWait.SpinUntil(() => (bool)initialized.GetValue(null), 20000));
+            Marvell.Api.finalize();
+            Form box = null;
+            Assert.True(SpinWait.SpinUntil(() => (box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm")) != null, 20000));
+            box.Invoke((Action)(() => box.Controls.OfType<Button>().First().PerformClick()));
+            using (var app = starting.Result)
+            {
+                Assert.Equal(new[] { "No Device Found!" }, app.Entries("deviceMenu"));
             }
             using (var app = new FormDriver(null))
             {
@@ -129,6 +144,12 @@ namespace ObveVik.Tests
                 Assert.Equal("8.00 TB", app.Text("deviceCapacity"));
                 Assert.False(app.On(() => app.Find("btnRebuild").Visible));
                 Assert.Contains("raid 0 0 1,3 Fast", File.ReadAllText(app.Enclosure));
+
+                // The name reaches the controller zero-terminated, an empty one too.
+                Configure(app, "rbRaid1", "");
+                app.Press(app.Dialog<ActionCompletePopup>(), "DONE");
+                Assert.Equal(new[] { "" }, app.Entries("raidDiskMenu"));
+                Assert.Equal("RAID 1(Data Protection)", app.Text("deviceType"));
             }
         }
 
@@ -197,7 +218,17 @@ namespace ObveVik.Tests
             {
                 app.Click("btnRebuild");
                 app.Press(app.Dialog<ConfirmDialog>(), "CONTINUE");
-                app.Press(app.Dialog<ConfirmDialog>(), "OK");
+                // The status popup shows where visual styles are off too, as on a classic theme.
+                Application.VisualStyleState = VisualStyleState.NoneEnabled;
+                try
+                {
+                    app.Press(app.Dialog<ConfirmDialog>(), "OK");
+                    app.Dialog<StatusPopup>();
+                }
+                finally
+                {
+                    Application.VisualStyleState = VisualStyleState.ClientAndNonClientAreasEnabled;
+                }
 
                 app.WaitUntil(() => app.Find("deviceStatus").Text == "Rebuilding (0%)");
                 Assert.Equal("Cancel", app.Text("btnRebuild"));

@@ -37,9 +37,9 @@ namespace ObveVik.Tests
         [InlineData("controller\ndisk 1 1 1000\ndisk 2 2 1000\nraid 0 1 1,2 Mirror\n", 64)]
         [InlineData(JobTests.Degraded, 63)]
         [InlineData("controller\ndisk 1 1 1000\ndisk 2 2 1000\nraid 0 0 1,3 Fast\n", 62)]
-        [InlineData("controller\ndisk 1 1 1000\nraid 0 0 1,3 Fast\nraid 1 1 1,2 Lost\n", 63)]
+        [InlineData("controller\ndisk 1 1 1000\nraid 0 0 1,3 Fast\nraid 1 1 1,2 Lost\n", 62)]
         [InlineData(null, 62)]
-        public void HealthIcon_FollowsTheLastSetInTrouble(string enclosure, int iconSize)
+        public void HealthIcon_FollowsTheWorstSet(string enclosure, int iconSize)
         {
             using (var app = new FormDriver(enclosure))
             {
