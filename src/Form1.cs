@@ -729,17 +729,8 @@ namespace ObveVik
                 controllers.Clear();
             }
 
-            if (this.InvokeRequired)
-            {
-                this.BeginInvoke(new DelDeviceChange(StartConfigurator), null);
-            }
-            else
-            {
-                StartConfigurator();
-            }
+            StartConfigurator();
         }
-
-        private delegate void DelDeviceChange();
 
         void onClickConfigure(object sender, EventArgs e)
         {
