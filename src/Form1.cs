@@ -606,7 +606,7 @@ namespace ObveVik
                 string title = LocalizedString.Get("CONFIGURE_ERROR");
                 string errMsg = LocalizedString.Get("ERR_CONFIGURE");
                 errMsg = errMsg.Replace("{ERROR_CODE}", Convert.ToInt32(error).ToString());
-                ShowErrorPoup(title, errMsg);
+                ShowErrorPopup(title, errMsg);
             }
             else
             {
@@ -639,7 +639,7 @@ namespace ObveVik
                 string title = LocalizedString.Get("REBUILD_ERROR");
                 string errMsg = LocalizedString.Get("ERR_REBUILD");
                 errMsg = errMsg.Replace("{ERROR_CODE}", Convert.ToInt32(error).ToString());
-                ShowErrorPoup(title, errMsg);
+                ShowErrorPopup(title, errMsg);
             }
 
             HideStatusPopup();
@@ -823,7 +823,7 @@ namespace ObveVik
                         string _title = LocalizedString.Get("REBUILD_ERROR");
                         string _desc = LocalizedString.Get("ERR_REBUILD");
                         _desc = _desc.Replace("{ERROR_CODE}", Convert.ToInt32(error).ToString());
-                        ShowErrorPoup(_title, _desc);
+                        ShowErrorPopup(_title, _desc);
                     }
                     else
                     {
@@ -843,7 +843,7 @@ namespace ObveVik
                 {
                     string _title = LocalizedString.Get("REBUILD_ERROR");
                     string _desc = LocalizedString.Get("TARGET_DISK_NOT_FOUND");
-                    ShowErrorPoup(_title, _desc);
+                    ShowErrorPopup(_title, _desc);
 
                     btnConfigure.Enabled = true;
                     btnRebuild.Enabled = true;
@@ -949,7 +949,7 @@ namespace ObveVik
             popup.Dispose();
         }
 
-        void ShowErrorPoup(string title, string errMsg)
+        void ShowErrorPopup(string title, string errMsg)
         {
             AlertDialog alertPopup = new AlertDialog(title, errMsg, "OK");
             alertPopup.ShowDialog(this);
