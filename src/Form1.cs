@@ -21,8 +21,8 @@ namespace ObveVik
         List<Disk> disks;
 
         private int currentSelectedDeviceIndex = -1;
-        private object thisLock = new Object();
-        private object thisLock2 = new Object();
+        private object deviceLock = new Object();
+        private object infoLock = new Object();
         private bool initialized;
         private bool configuring;
         private bool appStarted;
@@ -31,7 +31,7 @@ namespace ObveVik
         private static string DEVICE_STATUS_IMAGE_WARN = "ObveVik.Images.icon_healthcheck_warning.png";
         private static string DEVICE_STATUS_IMAGE_ERROR = "ObveVik.Images.icon_healthcheck_wrong.png";
 
-        System.Windows.Forms.Timer aTimer;
+        System.Windows.Forms.Timer pollingTimer;
         DeviceWatcher watcher;
         ConfigureForm configureForm;
         ConfirmDialog rebuildDialog1;
@@ -231,7 +231,7 @@ namespace ObveVik
 
         void UpdateDevice()
         {
-            lock (thisLock)
+            lock (deviceLock)
             {
 
                 int selectedIndex = ((ComboboxItem)deviceMenu.SelectedItem).Value;
@@ -391,7 +391,7 @@ namespace ObveVik
         void UpdateInfo()
         {
             // UpdateInfo can be reached from both the timer and the selection-change handlers.
-            lock (thisLock2)
+            lock (infoLock)
             {
                 btnRebuild.Enabled = false;
                 btnRebuild.Visible = false;
@@ -477,8 +477,8 @@ namespace ObveVik
             // Stopping first keeps only one timer alive. Each UpdateInfo call restarts polling.
             StopPollingStatus();
 
-            aTimer = new System.Windows.Forms.Timer();
-            aTimer.Tick += (object sender, EventArgs e) =>
+            pollingTimer = new System.Windows.Forms.Timer();
+            pollingTimer.Tick += (object sender, EventArgs e) =>
             {
 
                 int err = 0;
@@ -524,16 +524,16 @@ namespace ObveVik
                 }
             };
 
-            aTimer.Interval = 10000;
-            aTimer.Start();
+            pollingTimer.Interval = 10000;
+            pollingTimer.Start();
         }
 
         void StopPollingStatus()
         {
-            if (aTimer != null)
+            if (pollingTimer != null)
             {
-                aTimer.Stop();
-                aTimer = null;
+                pollingTimer.Stop();
+                pollingTimer = null;
             }
         }
 

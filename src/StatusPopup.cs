@@ -8,7 +8,7 @@ namespace ObveVik
 {
     public partial class StatusPopup : Form
     {
-        private Timer aTimer = new Timer();
+        private Timer dotTimer = new Timer();
         // Made only where visual styles are on; elsewhere its constructor throws.
         private VisualStyleRenderer renderer = VisualStyleRenderer.IsSupported ? new VisualStyleRenderer(VisualStyleElement.Button.PushButton.Normal) : null;
         private string status;
@@ -35,10 +35,10 @@ namespace ObveVik
 
         private void StartTimer()
         {
-            this.aTimer.Tick += new EventHandler(this.OnTimedEvent);
+            this.dotTimer.Tick += new EventHandler(this.OnTimedEvent);
             // One step every 500 ms, so a full cycle of four states takes 2 seconds.
-            this.aTimer.Interval = 500;
-            this.aTimer.Start();
+            this.dotTimer.Interval = 500;
+            this.dotTimer.Start();
         }
 
         private void OnTimedEvent(object sender, EventArgs e)
@@ -67,8 +67,8 @@ namespace ObveVik
         protected override void OnClosed(EventArgs e)
         {
             base.OnClosed(e);
-            this.aTimer.Stop();
-            this.aTimer = null;
+            this.dotTimer.Stop();
+            this.dotTimer = null;
         }
 
         private void panel1_Paint(object sender, PaintEventArgs e)

@@ -168,7 +168,7 @@ namespace ObveVik.Tests
         {
             Do(() =>
             {
-                object timer = typeof(Form1).GetField("aTimer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Form);
+                object timer = typeof(Form1).GetField("pollingTimer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Form);
                 typeof(System.Windows.Forms.Timer).GetMethod("OnTick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(timer, new object[] { EventArgs.Empty });
             });
         }
