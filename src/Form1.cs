@@ -198,8 +198,6 @@ namespace ObveVik
                 {
                     try
                     {
-                        Controller controller = controllers[i];
-
                         string name = LocalizedString.Get("GRAID_STUDIO_THUNDERBOLT");
 
                         // A number is added only when more than one unit is attached, e.g. "(1)"
@@ -324,8 +322,7 @@ namespace ObveVik
 
         string GetDiskName(Disk disk)
         {
-            string name = LocalizedString.Get("DISK") + " " + disk.slotId;
-            return name;
+            return LocalizedString.Get("DISK") + " " + disk.slotId;
         }
 
         Controller GetSelectedController()
@@ -414,9 +411,9 @@ namespace ObveVik
                     return;
                 }
 
-                var comboItem = ((ComboboxItem)selectedItem);
+                var comboItem = (ComboboxItem)selectedItem;
                 int index = comboItem.Value;
-                string kind = ((ComboboxItem)selectedItem).Kind;
+                string kind = comboItem.Kind;
 
                 RAIDSet raidSet = null;
 
@@ -605,7 +602,7 @@ namespace ObveVik
             {
                 string title = LocalizedString.Get("CONFIGURE_ERROR");
                 string errMsg = LocalizedString.Get("ERR_CONFIGURE");
-                errMsg = errMsg.Replace("{ERROR_CODE}", Convert.ToInt32(error).ToString());
+                errMsg = errMsg.Replace("{ERROR_CODE}", error.ToString());
                 ShowErrorPopup(title, errMsg);
             }
             else
@@ -638,7 +635,7 @@ namespace ObveVik
             {
                 string title = LocalizedString.Get("REBUILD_ERROR");
                 string errMsg = LocalizedString.Get("ERR_REBUILD");
-                errMsg = errMsg.Replace("{ERROR_CODE}", Convert.ToInt32(error).ToString());
+                errMsg = errMsg.Replace("{ERROR_CODE}", error.ToString());
                 ShowErrorPopup(title, errMsg);
             }
 
@@ -676,8 +673,7 @@ namespace ObveVik
                 imgLoc = DEVICE_STATUS_IMAGE_ERROR;
             }
 
-            Bitmap img = new Bitmap(System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream(imgLoc));
-            statusImage.Image = (Image)img;
+            statusImage.Image = new Bitmap(Assembly.GetExecutingAssembly().GetManifestResourceStream(imgLoc));
 
             // Tells ShowStatusPopup that the screen has already been refreshed, so it skips
             // showing a popup that is now stale.
@@ -822,7 +818,7 @@ namespace ObveVik
                     {
                         string _title = LocalizedString.Get("REBUILD_ERROR");
                         string _desc = LocalizedString.Get("ERR_REBUILD");
-                        _desc = _desc.Replace("{ERROR_CODE}", Convert.ToInt32(error).ToString());
+                        _desc = _desc.Replace("{ERROR_CODE}", error.ToString());
                         ShowErrorPopup(_title, _desc);
                     }
                     else

@@ -1,5 +1,3 @@
-using System.Windows.Forms;
-
 namespace ObveVik
 {
     public class SingleInstanceController : Microsoft.VisualBasic.ApplicationServices.WindowsFormsApplicationBase
@@ -15,7 +13,6 @@ namespace ObveVik
 
         private void this_StartupNextInstance(object sender, Microsoft.VisualBasic.ApplicationServices.StartupNextInstanceEventArgs e)
         {
-            Form form = MainForm;
         }
 
         /// <summary>
