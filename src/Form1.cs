@@ -433,12 +433,12 @@ namespace ObveVik
                     deviceCapacity.Text = BytesToString((long)raidSet.capacity);
                     deviceStatus.Text = GetLDStatusString(raidSet.status, raidSet.progress);
 
-                    // Mode 1 is the mirrored layout, and only it offers rebuild. While status is
-                    // 10, the same button serves as Cancel.
-                    if (raidSet.mode == 1)
+                    // Only the mirrored layout offers rebuild. While the set is rebuilding, the
+                    // same button serves as Cancel.
+                    if (raidSet.mode == (int)LD_MODE.LD_MODE_RAID1)
                     {
                         btnRebuild.Visible = true;
-                        btnRebuild.Text = LocalizedString.Get(raidSet.status == 10 ? "CANCEL" : "REBUILD");
+                        btnRebuild.Text = LocalizedString.Get(raidSet.status == (int)LD_STATUS.LD_STATUS_REBUILDING ? "CANCEL" : "REBUILD");
                         if (raidSet.needRebuild)
                         {
                             btnRebuild.Enabled = true;
@@ -504,7 +504,7 @@ namespace ObveVik
                 // The lambda captures the RAIDSet passed in when polling started. Its status and
                 // progress are read from that object on every tick, so the label shows progress
                 // only as far as that object is refreshed elsewhere.
-                if (set != null && set.status == 10)
+                if (set != null && set.status == (int)LD_STATUS.LD_STATUS_REBUILDING)
                 {
                     RAIDSet _set = GetSelectedRAIDset();
                     // Progress is written only while the selected entry is the same virtual disk
@@ -515,7 +515,7 @@ namespace ObveVik
                         deviceStatus.Text = GetLDStatusString(set.status, set.progress);
                     }
                 }
-                else if (set != null && set.status != 10 && btnRebuild.Text == LocalizedString.Get("CANCEL"))
+                else if (set != null && set.status != (int)LD_STATUS.LD_STATUS_REBUILDING && btnRebuild.Text == LocalizedString.Get("CANCEL"))
                 {
                     UpdateInfo();
                 }
@@ -558,7 +558,7 @@ namespace ObveVik
                 {
                     case "RAID_0":
                     case "RAID_1":
-                        int m = mode == "RAID_0" ? 0 : 1;
+                        int m = mode == "RAID_0" ? (int)LD_MODE.LD_MODE_RAID0 : (int)LD_MODE.LD_MODE_RAID1;
 
                         // The name is passed to the native call as a zero-terminated UTF-8 byte
                         // pointer. The array is pinned for the duration of the call.
@@ -655,14 +655,15 @@ namespace ObveVik
                 {
                     RAIDSet raidSet = controller.raidSets[i];
 
-                    // Codes 3, 4 and 11 show the error icon. The warning branch can only be
-                    // reached by code 1, since 4 and 11 are caught first. The worst set wins, so a
-                    // later OK or warning set does not clear an earlier icon.
-                    if (raidSet.status == 3 || raidSet.status == 4 || raidSet.status == 11)
+                    // Missing, offline and conflicted sets show the error icon. The warning branch
+                    // can only be reached by a degraded set, since offline and conflicted are
+                    // caught first. The worst set wins, so a later OK or warning set does not
+                    // clear an earlier icon.
+                    if (raidSet.status == (int)LD_STATUS.LD_STATUS_MISSING || raidSet.status == (int)LD_STATUS.LD_STATUS_OFFLINE || raidSet.status == (int)LD_STATUS.LD_STATUS_CONFLICTED)
                     {
                         imgLoc = DEVICE_STATUS_IMAGE_ERROR;
                     }
-                    else if (imgLoc != DEVICE_STATUS_IMAGE_ERROR && (raidSet.status == 1 || raidSet.status == 4 || raidSet.status == 11))
+                    else if (imgLoc != DEVICE_STATUS_IMAGE_ERROR && (raidSet.status == (int)LD_STATUS.LD_STATUS_DEGRADE || raidSet.status == (int)LD_STATUS.LD_STATUS_OFFLINE || raidSet.status == (int)LD_STATUS.LD_STATUS_CONFLICTED))
                     {
                         imgLoc = DEVICE_STATUS_IMAGE_WARN;
                     }
@@ -750,7 +751,7 @@ namespace ObveVik
 
                 switch (raidSet.mode)
                 {
-                    case 1:
+                    case (int)LD_MODE.LD_MODE_RAID1:
                         mode = "RAID_1";
                         break;
                     default:
@@ -988,10 +989,10 @@ namespace ObveVik
             string statusStr;
             switch (status)
             {
-                case 32:
-                case 128:
-                    // Codes 32 and 128 are shown as unknown with the raw number. Every other code
-                    // is looked up by its HD_STATUS enum name.
+                case (int)HD_STATUS.HD_STATUS_MP:
+                case (int)HD_STATUS.HD_STATUS_FOREIGN:
+                    // Multi-path and foreign disks are shown as unknown with the raw number. Every
+                    // other code is looked up by its HD_STATUS enum name.
                     statusStr = string.Format("{0} {1}", LocalizedString.Get("HD_STATUS_UNKNOWN"), status);
                     break;
                 default:
@@ -999,23 +1000,23 @@ namespace ObveVik
                     break;
             }
 
-            // Only codes 0, 1, 4 and 10 are looked up by enum name; any other code prints the
-            // generic unknown text followed by the raw number. Code 10 is the one treated as
-            // rebuilding, and it gets the progress appended, e.g. " (42%)".
             return statusStr;
         }
 
         string GetLDStatusString(int status, int progress)
         {
             string statusStr;
+            // Only functional, degraded, offline and rebuilding sets are looked up by enum name;
+            // any other code prints the generic unknown text followed by the raw number. A
+            // rebuilding set gets the progress appended, e.g. " (42%)".
             switch (status)
             {
-                case 0:
-                case 1:
-                case 4:
-                case 10:
+                case (int)LD_STATUS.LD_STATUS_FUNCTIONAL:
+                case (int)LD_STATUS.LD_STATUS_DEGRADE:
+                case (int)LD_STATUS.LD_STATUS_OFFLINE:
+                case (int)LD_STATUS.LD_STATUS_REBUILDING:
                     statusStr = LocalizedString.Get(Enum.GetName(typeof(LD_STATUS), status));
-                    if (status == 10)
+                    if (status == (int)LD_STATUS.LD_STATUS_REBUILDING)
                     {
                         statusStr += " (" + progress + "%)";
                     }
@@ -1033,10 +1034,10 @@ namespace ObveVik
             string modeStr = "";
             switch (mode)
             {
-                case 0:
+                case (int)LD_MODE.LD_MODE_RAID0:
                     modeStr = LocalizedString.Get("LD_MODE_RAID0");
                     break;
-                case 1:
+                case (int)LD_MODE.LD_MODE_RAID1:
                     modeStr = LocalizedString.Get("LD_MODE_RAID1");
                     break;
                 default:
