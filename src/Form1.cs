@@ -339,7 +339,7 @@ namespace ObveVik
             return null;
         }
 
-        RAIDSet GetSelectedRAIDset()
+        RAIDSet GetSelectedRAIDSet()
         {
             ComboboxItem selectedItem = ((ComboboxItem)raidDiskMenu.SelectedItem);
 
@@ -506,11 +506,11 @@ namespace ObveVik
                 // only as far as that object is refreshed elsewhere.
                 if (set != null && set.status == (int)LD_STATUS.LD_STATUS_REBUILDING)
                 {
-                    RAIDSet _set = GetSelectedRAIDset();
+                    RAIDSet selectedSet = GetSelectedRAIDSet();
                     // Progress is written only while the selected entry is the same virtual disk
-                    // as the polled set. GetSelectedRAIDset returns null when a disk entry is
+                    // as the polled set. GetSelectedRAIDSet returns null when a disk entry is
                     // selected.
-                    if (_set.vdid == set.vdid)
+                    if (selectedSet.vdid == set.vdid)
                     {
                         deviceStatus.Text = GetLDStatusString(set.status, set.progress);
                     }
@@ -735,10 +735,10 @@ namespace ObveVik
 
             // Always reads the first entry of the menu, not the current selection, to seed the
             // default name and mode of the dialog.
-            var selectedItem = raidDiskMenu.Items[0];
-            int index = ((ComboboxItem)selectedItem).Value;
-            string kind = ((ComboboxItem)selectedItem).Kind;
-            string name = ((ComboboxItem)selectedItem).Name;
+            var firstItem = (ComboboxItem)raidDiskMenu.Items[0];
+            int index = firstItem.Value;
+            string kind = firstItem.Kind;
+            string name = firstItem.Name;
             string mode;
 
             if (kind == "Disk")
@@ -769,12 +769,12 @@ namespace ObveVik
 
             if (configureForm.ShowDialog(this) == System.Windows.Forms.DialogResult.OK)
             {
-                string _name = configureForm.GetName();
-                string _mode = configureForm.GetMode();
+                string chosenName = configureForm.GetName();
+                string chosenMode = configureForm.GetMode();
                 // Not awaited. The modal status popup stays open until doCreateRAID hides it; it
                 // starts first, as doCreateRAID may run to its end before it yields.
                 ShowStatusPopup(LocalizedString.Get("CONFIGURE_IN_PROCESS"));
-                doCreateRAID(_name, _mode);
+                doCreateRAID(chosenName, chosenMode);
             }
 
             try
@@ -794,7 +794,7 @@ namespace ObveVik
             btnConfigure.Enabled = false;
             btnRebuild.Enabled = false;
 
-            RAIDSet raidSet = GetSelectedRAIDset();
+            RAIDSet raidSet = GetSelectedRAIDSet();
             Disk sourceDisk = GetSourceDisk(raidSet);
             Disk targetDisk = GetTargetDisk(raidSet);
 
@@ -817,10 +817,10 @@ namespace ObveVik
 
                     if (error != 0)
                     {
-                        string _title = LocalizedString.Get("REBUILD_ERROR");
-                        string _desc = LocalizedString.Get("ERR_REBUILD");
-                        _desc = _desc.Replace("{ERROR_CODE}", error.ToString());
-                        ShowErrorPopup(_title, _desc);
+                        string errorTitle = LocalizedString.Get("REBUILD_ERROR");
+                        string errorDesc = LocalizedString.Get("ERR_REBUILD");
+                        errorDesc = errorDesc.Replace("{ERROR_CODE}", error.ToString());
+                        ShowErrorPopup(errorTitle, errorDesc);
                     }
                     else
                     {
@@ -838,9 +838,9 @@ namespace ObveVik
 
                 if (targetDisk == null)
                 {
-                    string _title = LocalizedString.Get("REBUILD_ERROR");
-                    string _desc = LocalizedString.Get("TARGET_DISK_NOT_FOUND");
-                    ShowErrorPopup(_title, _desc);
+                    string errorTitle = LocalizedString.Get("REBUILD_ERROR");
+                    string errorDesc = LocalizedString.Get("TARGET_DISK_NOT_FOUND");
+                    ShowErrorPopup(errorTitle, errorDesc);
 
                     btnConfigure.Enabled = true;
                     btnRebuild.Enabled = true;
