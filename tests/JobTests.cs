@@ -13,8 +13,8 @@ using Xunit;
 namespace ObveVik.Tests
 {
     /// <summary>
-    /// One test a job of shared/jobs.md, each driving Form1 on the Marvell stand-in, then the
-    /// error paths of those jobs.
+    /// One test for each task of the main window, each driving Form1 on the Marvell stand-in,
+    /// then the error paths of those tasks.
     /// </summary>
     public class JobTests
     {
